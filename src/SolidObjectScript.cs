@@ -26,6 +26,7 @@ public class SolidObjectScript : MonoBehaviour {
 	void OnCollisionEnter2D (Collision2D col) {
 		if (col.gameObject.tag == "Table" && hitTable == false) {
 			hitTable = true;
+			GameObject.Find ("ShameCounter").GetComponent<ShameCounterScript> ().UpdateShame ();
 			// Unity names instances with a "(Clone)" suffix, so renaming the prefab breaks this
 			// match.
 			if (this.gameObject.name == "MingVase(Clone)") {

@@ -57,6 +57,7 @@ public class TableControls : MonoBehaviour {
 		rb.AddTorque (-5000);
 		// Low gravity keeps the table airborne so the arrows can steer it.
 		rb.gravityScale = 0.1f;
+		GameObject.Find ("Score").GetComponent<ScoreScript> ().eventStarted = true;
 	}
 	void OnCollisionEnter2D (Collision2D col) {
 		if (col.gameObject.tag == "Wall") {

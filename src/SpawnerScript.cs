@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class SpawnerScript : MonoBehaviour {
+	public GameObject[] solidObjects;
+	public float delay = 2;
+	int next;
+	void Start () {
+		Invoke ("Spawn", delay);
+	}
+	void Spawn () {
+		// Objects come in turn, only while the round is scored.
+		if (GameObject.Find ("Score").GetComponent<ScoreScript> ().eventStarted) {
+			GameObject solidInst = Instantiate (solidObjects [next % solidObjects.Length], transform.position, Quaternion.identity) as GameObject;
+			next++;
+		}
+		Invoke ("Spawn", delay);
+	}
+}
