@@ -17,6 +17,6 @@ public class ScoreScript : MonoBehaviour {
 		Invoke ("Finish", 2);
 	}
 	void Finish () {
-		GameObject seppukuButtonInst = Instantiate (seppukuButton, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+		Instantiate (seppukuButton, new Vector3 (0, 0, 0), Quaternion.identity);
 	}
 }

@@ -17,7 +17,7 @@ public class SeppukuScript : MonoBehaviour {
 		stabSound.Play();
 		// Hiding this sprite lets the stabbed sprite take its place.
 		GetComponent<SpriteRenderer> ().enabled = false;
-		GameObject stabbedInst = Instantiate (stabbed, new Vector3 (-0.6f, 0, 0), Quaternion.identity) as GameObject;
+		Instantiate (stabbed, new Vector3 (-0.6f, 0, 0), Quaternion.identity);
 	}
 	void Gush() {
 		gushSound.Play();

@@ -19,17 +19,17 @@ public class ShameCounterScript : MonoBehaviour {
 		shameCounter++;
 		if (shameCounter == 1) {
 			sound.Play();
-			GameObject shameInst = Instantiate (shame1, new Vector3(-3.5f, 3.2f, 0), Quaternion.identity) as GameObject;
+			Instantiate (shame1, new Vector3(-3.5f, 3.2f, 0), Quaternion.identity);
 		} 
 		if (shameCounter == 2) {
 			sound.Play();
-			GameObject shameInst = Instantiate (shame2, new Vector3(-2.2f, 3.2f, 0), Quaternion.identity) as GameObject;
+			Instantiate (shame2, new Vector3(-2.2f, 3.2f, 0), Quaternion.identity);
 		} 
 		// The third mark also ends the round by crashing the table and stopping scoring.
 		if (shameCounter == 3) {
 			sound.Play();
-			GameObject shameInst = Instantiate (shame2, new Vector3(-1.2f, 3.2f, 0), Quaternion.identity) as GameObject;
-			GameObject shameInst2 = Instantiate (shame3, new Vector3(0, 0f, 0), Quaternion.identity) as GameObject;
+			Instantiate (shame2, new Vector3(-1.2f, 3.2f, 0), Quaternion.identity);
+			Instantiate (shame3, new Vector3(0, 0f, 0), Quaternion.identity);
 			scoreObject = GameObject.Find ("Score");
 			table = GameObject.Find("Table");
 			// The table may already have been destroyed by a wall crash, so Find can return null.

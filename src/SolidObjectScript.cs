@@ -30,10 +30,10 @@ public class SolidObjectScript : MonoBehaviour {
 			// Unity names instances with a "(Clone)" suffix, so renaming the prefab breaks this
 			// match.
 			if (this.gameObject.name == "MingVase(Clone)") {
-				GameObject mingVaseInst = Instantiate (mingVase, transform.position, Quaternion.identity) as GameObject;
+				Instantiate (mingVase, transform.position, Quaternion.identity);
 			}
 			if (this.gameObject.name == "JapaneseLamp(Clone)") {
-				GameObject LampInst = Instantiate (lamp, transform.position, Quaternion.identity) as GameObject;
+				Instantiate (lamp, transform.position, Quaternion.identity);
 			}
 			// The object lingers for one second before it is removed.
 			Destroy(this.gameObject, 1f);

@@ -10,7 +10,7 @@ public class SpawnerScript : MonoBehaviour {
 	void Spawn () {
 		// Objects come in turn, only while the round is scored.
 		if (GameObject.Find ("Score").GetComponent<ScoreScript> ().eventStarted) {
-			GameObject solidInst = Instantiate (solidObjects [next % solidObjects.Length], transform.position, Quaternion.identity) as GameObject;
+			Instantiate (solidObjects [next % solidObjects.Length], transform.position, Quaternion.identity);
 			next++;
 		}
 		Invoke ("Spawn", delay);

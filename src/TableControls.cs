@@ -62,13 +62,13 @@ public class TableControls : MonoBehaviour {
 	void OnCollisionEnter2D (Collision2D col) {
 		if (col.gameObject.tag == "Wall") {
 			if (col.gameObject.name == "TopCollider") {
-				GameObject dishonorTopInst = Instantiate (dishonorTop, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+				Instantiate (dishonorTop, new Vector3 (0, 0, 0), Quaternion.identity);
 			}
 			if (col.gameObject.name == "BottomCollider") {
-				GameObject dishonorBottomInst = Instantiate (dishonorBottom, new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+				Instantiate (dishonorBottom, new Vector3 (0, 0, 0), Quaternion.identity);
 			}
 			sound.Play ();
-			GameObject tableCrashInst = Instantiate (tableCrash, transform.position, Quaternion.identity) as GameObject;
+			Instantiate (tableCrash, transform.position, Quaternion.identity);
 			ToggleScorer ();
 			// Destroy takes effect after this frame, so this handler still finishes.
 			Destroy (this.gameObject);
@@ -93,7 +93,7 @@ public class TableControls : MonoBehaviour {
 	/// </summary>
 	public void KillTable() {
 		sound.Play ();
-		GameObject tableCrashInst = Instantiate (tableCrash, transform.position, Quaternion.identity) as GameObject;
+		Instantiate (tableCrash, transform.position, Quaternion.identity);
 		Destroy (this.gameObject);
 	}
 }

@@ -5,7 +5,7 @@ public class TutorialChain1 : MonoBehaviour {
 	void Update() {
 		// Space also flips the table, so the flip prompt is swapped for the arrow hint.
 		if (Input.GetKeyDown(KeyCode.Space)) {
-			GameObject arrows = Instantiate(arrowsPrompt, new Vector3(-3, 2, 0), Quaternion.identity) as GameObject;
+			Instantiate(arrowsPrompt, new Vector3(-3, 2, 0), Quaternion.identity);
 			Destroy(this.gameObject);
 		}
 	}
